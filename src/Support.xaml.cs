@@ -80,6 +80,7 @@ namespace RATTE
 
         private void Event_TutorialVideoButton_Click(object sender, RoutedEventArgs e)
         {
+            Url.Launch("http://www.vendor.example/videos/rat-te/", null);
         }
 
         private void Event_ProgrammingManualButton_Click(object sender, RoutedEventArgs e)
