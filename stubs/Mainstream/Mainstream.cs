@@ -27,10 +27,12 @@ namespace Saitek.Branding.Mainstream
 
         // --------------------------------
 
+        /// <summary>
+        /// The tabs stand in the order their pages are added.
+        /// </summary>
         public TabItem AddPage(int page)
         {
             TabItem tab = new TabItem();
-            tab.Tag = (Page)page;
             m_tabs.Items.Add(tab);
             return tab;
         }

@@ -10,12 +10,13 @@ namespace Saitek.Devices
         /// </summary>
         public static readonly Guid InterfaceGuid = new Guid("4d1e55b2-f16f-11cf-88cb-001111000030");
 
-        string m_linkName;
         HidCapabilities m_capabilities = new HidCapabilities(8);
 
+        /// <summary>
+        /// Every link opens the one simulated mouse.
+        /// </summary>
         public HidDevice(string linkName)
         {
-            m_linkName = linkName;
         }
 
         public HidCapabilities Capabilities
