@@ -1,4 +1,5 @@
 // Stand-in for the editor's programming page: holds a device's section and its loaded profile.
+using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -33,7 +34,8 @@ namespace Saitek.Branding.Mainstream
         {
             if (ProfileParts.Instance.Profile == null)
             {
-                LoadDefaultProfile();
+                // Queued, so the device's section, initialized after this page, hears NewProfileData.
+                Dispatcher.BeginInvoke(new Action(LoadDefaultProfile));
             }
         }
 
