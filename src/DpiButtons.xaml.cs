@@ -55,7 +55,8 @@ namespace RATTE
         private void Event_Reset_Click(object sender, RoutedEventArgs e)
         {
             this.Reset();
-            // Reset only changes the check box; the save request follows it here.
+            // Reset only changes the check box, so Apply sends it before the save request.
+            this.Apply();
             Settings.SendSaveToDevice(this.m_device);
         }
 

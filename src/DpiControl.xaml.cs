@@ -73,8 +73,7 @@ namespace RATTE
         private void Event_Reset_Click(object sender, RoutedEventArgs e)
         {
             this.Reset();
-            // Unlike DpiButtons, Reset is followed by Apply, so the defaults reach the device
-            // before the save.
+            // Reset is followed by Apply, so the defaults reach the device before the save.
             this.Apply();
             Settings.SendSaveToDevice(this.m_device);
         }
@@ -156,8 +155,9 @@ namespace RATTE
         {
             if (this.m_runDpiModeMonitor)
             {
-                // Only clears the flag. The loop sees it after its current sleep, so polling can
-                // last up to about 200 ms longer.
+                // Only clears the flag and the thread. The loop sees either after its current sleep,
+                // so polling can last up to about 200 ms longer; a thread started meanwhile replaces
+                // it, and the old loop ends.
                 this.m_runDpiModeMonitor = false;
                 this.m_dpiModeMonitor = null;
             }
@@ -174,7 +174,7 @@ namespace RATTE
                 this.m_threadHelper.MakeThreadSafe(new Saitek.Helpers.Threading.ThreadSafeDelegateNoArgs(this.UpdateUiWithDpiModeFromDevice));
                 Thread.Sleep(200);
             }
-            while (this.m_runDpiModeMonitor);
+            while (this.m_runDpiModeMonitor && (this.m_dpiModeMonitor == Thread.CurrentThread));
         }
 
         private void UpdateApplyStatus()

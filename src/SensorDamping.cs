@@ -140,6 +140,7 @@ namespace RATTE
                             w_sensorDampingHighRadio.IsChecked = true;
                             break;
                     }
+                    UpdateImage();
 
                     m_savedLowSpeedAccuracy = m_lowSpeedAccuracySetting;
 

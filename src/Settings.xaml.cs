@@ -153,6 +153,7 @@ namespace RATTE
 
         /// <summary>
         /// Every control is reset before any is applied, so each Apply call sends default values.
+        /// The save report follows, as after Apply.
         /// </summary>
         private void ResetToDefaults()
         {
@@ -168,6 +169,7 @@ namespace RATTE
             w_powerControl.Apply();
             w_sensorDamping.Apply();
             w_dpiControl.Apply();
+            SendSaveToDevice(m_dataDevice);
         }
 
         /// <summary>
