@@ -20,7 +20,7 @@ namespace RATTE
         private Thread m_dpiModeMonitor;
         private bool m_runDpiModeMonitor;
         private Saitek.Helpers.Threading m_threadHelper = new Saitek.Helpers.Threading();
-        private static readonly DpiValues[] DefaultDpiValues = new DpiValues[] { new DpiValues(800, 800, false), new DpiValues(0x640, 0x640, false), new DpiValues(0x960, 0x960, false), new DpiValues(0x2008, 0x2008, false) };
+        private static readonly DpiValues[] DefaultDpiValues = new DpiValues[] { new DpiValues(800, 800, false), new DpiValues(1600, 1600, false), new DpiValues(2400, 2400, false), new DpiValues(8200, 8200, false) };
         private const int DPI_MONITOR_SLEEP_TIME = 200;
 
         public DpiControl()
@@ -123,9 +123,9 @@ namespace RATTE
         private void SendDpiToDevice(uint mode, DpiValues d)
         {
             // Each axis is sent high byte first. For example 800 becomes the bytes 0x03, 0x20.
-            byte[] dest = GeneralHelpers.ToBigEndianByteArray((ushort) d.XAxis);
-            byte[] buffer2 = GeneralHelpers.ToBigEndianByteArray((ushort) d.YAxis);
-            Settings.SendDataToDevice(this.m_device, new byte[] { 14, (byte) mode, dest[0], dest[1], buffer2[0], buffer2[1] });
+            byte[] xAxis = GeneralHelpers.ToBigEndianByteArray((ushort) d.XAxis);
+            byte[] yAxis = GeneralHelpers.ToBigEndianByteArray((ushort) d.YAxis);
+            Settings.SendDataToDevice(this.m_device, new byte[] { 14, (byte) mode, xAxis[0], xAxis[1], yAxis[0], yAxis[1] });
         }
 
         private void SetupDataAcquisition()
@@ -172,27 +172,27 @@ namespace RATTE
                 // Reads the active mode every 200 ms so that mode changes made on the mouse itself
                 // show up in the UI.
                 this.m_threadHelper.MakeThreadSafe(new Saitek.Helpers.Threading.ThreadSafeDelegateNoArgs(this.UpdateUiWithDpiModeFromDevice));
-                Thread.Sleep(200);
+                Thread.Sleep(DPI_MONITOR_SLEEP_TIME);
             }
             while (this.m_runDpiModeMonitor && (this.m_dpiModeMonitor == Thread.CurrentThread));
         }
 
         private void UpdateApplyStatus()
         {
-            bool flag = false;
+            bool applyNeeded = false;
             if ((this.w_dpiControl != null) && (this.w_apply != null))
             {
                 for (uint i = 1; i <= this.w_dpiControl.DpiModes; i++)
                 {
                     DpiValues dpiValue = this.w_dpiControl.GetDpiValue(i);
-                    if ((dpiValue.XAxis == this.m_savedDpiValues[i - 1].XAxis) && (this.w_dpiControl.GetDpiValue(i).YAxis == this.m_savedDpiValues[i - 1].YAxis))
+                    if ((dpiValue.XAxis == this.m_savedDpiValues[i - 1].XAxis) && (dpiValue.YAxis == this.m_savedDpiValues[i - 1].YAxis))
                     {
                         continue;
                     }
-                    flag = true;
+                    applyNeeded = true;
                     break;
                 }
-                if (flag)
+                if (applyNeeded)
                 {
                     this.w_apply.IsEnabled = true;
                 }
@@ -276,7 +276,7 @@ namespace RATTE
                     this.m_device.SetFeature(new byte[] { 4, value });
                     // Each write blocks the caller for 25 ms. With four modes, reading the levels
                     // costs five writes, which is 125 ms.
-                    Thread.Sleep(0x19);
+                    Thread.Sleep(25);
                 }
             }
         }
