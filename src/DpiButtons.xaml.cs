@@ -30,7 +30,7 @@ namespace RATTE
             this.m_savedSetting = this.w_dpiCycle.IsChecked.Value;
             // The device uses the inverse of the check box: checked (on) is sent as 0, unchecked
             // as 1.
-            Settings.SendDataToDevice(this.m_device, new byte[] { 5, this.m_savedSetting ? ((byte) 0) : ((byte) 1) });
+            Settings.SendDataToDevice(this.m_device, new byte[] { 5, (byte) (this.m_savedSetting ? 0 : 1) });
             // Runs after m_savedSetting is updated, so Apply turns disabled again.
             this.UpdateApplyStatus();
         }
@@ -123,7 +123,7 @@ namespace RATTE
                 {
                     // Same inverse encoding as Apply: 0 means the switch is on.
                     this.m_savedSetting = inReport[1] == 0;
-                    this.w_dpiCycle.IsChecked = new bool?(this.m_savedSetting);
+                    this.w_dpiCycle.IsChecked = this.m_savedSetting;
                 }
             }
             this.UpdateApplyStatus();

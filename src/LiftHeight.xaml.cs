@@ -30,7 +30,7 @@ namespace RATTE
         {
             // Report layout: ID, 0, height index. UpdatePageWithDeviceSettings reads the index
             // back from byte 2.
-            Settings.SendDataToDevice(this.m_device, new byte[] { 0xfb, 0, this.m_liftOffHeightSetting });
+            Settings.SendDataToDevice(this.m_device, new byte[] { FEATURE_ID_LIFT_HEIGHT, 0, this.m_liftOffHeightSetting });
             this.m_savedLiftOffHeight = this.m_liftOffHeightSetting;
             this.UpdateApplyStatus();
         }
@@ -66,34 +66,34 @@ namespace RATTE
             RadioButton button = sender as RadioButton;
             if (button != null)
             {
-                double num = 0.0;
+                double imageLift = 0.0;
                 // Moves the mouse image only; the setting itself is stored by the Click handler.
-                switch (((byte) int.Parse(button.Tag.ToString())))
+                switch (int.Parse(button.Tag.ToString()))
                 {
                     case 0:
-                        num = 2.0;
+                        imageLift = 2.0;
                         break;
 
                     case 1:
-                        num = 3.5;
+                        imageLift = 3.5;
                         break;
 
                     case 2:
-                        num = 5.0;
+                        imageLift = 5.0;
                         break;
 
                     case 3:
-                        num = 7.0;
+                        imageLift = 7.0;
                         break;
 
                     case 4:
-                        num = 10.0;
+                        imageLift = 10.0;
                         break;
                 }
                 // Millimetres times two gives the bottom margin, so 3.50 mm lifts the image by 7.
                 // An unknown Tag gives a margin of 0.
-                num = num * 2.0;
-                this.w_mouseImage.Margin = new Thickness(0.0, 0.0, 0.0, num);
+                imageLift = imageLift * 2.0;
+                this.w_mouseImage.Margin = new Thickness(0.0, 0.0, 0.0, imageLift);
             }
         }
 
@@ -138,7 +138,7 @@ namespace RATTE
             {
                 byte[] inReport = new byte[this.m_device.Capabilities.FeatureReportByteLength];
                 Array.Clear(inReport, 0, inReport.Length);
-                inReport[0] = 0xfb;
+                inReport[0] = FEATURE_ID_LIFT_HEIGHT;
                 if (this.m_device.GetFeature(ref inReport) == 0)
                 {
                     // A value outside 0–4 checks no button but is still taken as the saved
