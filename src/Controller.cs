@@ -190,10 +190,10 @@ namespace RATTE
             // Do we need a firmware update?
             if (m_device != null)
             {
-                VersionInfo temp = TorontoDevice.GetDriverVersion(m_device.LinkName);
+                VersionInfo driverVersion = TorontoDevice.GetDriverVersion(m_device.LinkName);
 
                 // The driver version text must parse as a Version, or this throws.
-                version = new Version(temp.ToString());
+                version = new Version(driverVersion.ToString());
             }
             else
             {

@@ -128,8 +128,7 @@ namespace RATTE
 			{
 				// Only Shift nodes are listed, so a selected item always casts to Shift in the
 				// selection handler.
-				Shift testShift = shift as Shift;
-				if ( testShift != null )
+				if ( shift is Shift )
 				{
 					w_modesComboBox.Items.Add( shift );
 				}

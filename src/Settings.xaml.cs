@@ -62,7 +62,7 @@ namespace RATTE
                 {
                     // Only interfaces with this vendor and product ID are considered. If several
                     // match and have feature reports, the last one enumerated is kept.
-                    if (device.Vid == 1848 && device.Pid == 5892)
+                    if (device.Vid == 0x0738 && device.Pid == 0x1704)
                     {
                         // An interface that cannot be opened or queried is skipped, and the search
                         // goes on with the next device.
