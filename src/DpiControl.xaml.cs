@@ -228,7 +228,7 @@ namespace RATTE
 
         private void UpdateUiWithDpiModeFromDevice()
         {
-            // Called from the constructor path and from the polling thread through MakeThreadSafe.
+            // Called from the Device setter and from the polling thread through MakeThreadSafe.
             this.w_dpiControl.DpiMode = this.DeviceDpiMode;
         }
 
